@@ -12,9 +12,9 @@ namespace On
 		public static void Run<T>(T orig, params object[] args) where T : Delegate
 		{
 			Delegate hooks = (Delegate)typeof(T).DeclaringType.GetFields().First(f => f.FieldType.GenericTypeArguments[0] == typeof(T)).GetValue(null);
+			ParameterExpression[] parameters = typeof(T).GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
 			foreach (Delegate hook in hooks?.GetInvocationList() ?? [])
 			{
-				ParameterExpression[] parameters = typeof(T).GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
 				orig = Expression.Lambda<T>(Expression.Invoke(Expression.Constant(hook), parameters.Prepend<Expression>(Expression.Constant(orig))), parameters).Compile();
 			}
 			orig.DynamicInvoke(args);
