@@ -85,6 +85,7 @@ namespace TestMod
 			// lanterns are not carried through the cycle end.
 			foreach (AbstractPhysicalObject i in deleteDuringWin)
 			{ i.slatedForDeletion = true; }
+			deleteDuringWin.Clear();
 			orig(self, malnourished);
 		}
 
