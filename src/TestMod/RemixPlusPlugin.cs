@@ -132,7 +132,7 @@ namespace TestMod
 			// example, radius 9.5 gives about 6.9%. The sound also needs a clear line toward the
 			// noise and a zero bubble wait.
 			if (remixplus.RemixPlusOption.DLLBlinkSound.Value && self.bubblesWait < 1 && Random.value < Custom.LerpMap(self.rad, 3f, 16f, 0.0125f, 0.125f) && self.owner.room.VisualContact(self.pos + Custom.DirVec(self.pos, noisePos) * 20f, self.pos + Custom.DirVec(self.pos, noisePos) * 120f))
-			{ self.owner.room.PlaySound(SoundID.Vulture_Grub_Green_Blink, self.pos, 1.2f, (float)(0.75 + r.NextDouble() * 0.4000000059604645)); }
+			{ self.owner.room.PlaySound(SoundID.Vulture_Grub_Green_Blink, self.pos, 1.2f, (float)(0.75 + r.NextDouble() * 0.4f)); }
 		}
 
 		private void Eye_ReactToSound(On.DaddyGraphics.Eye.orig_ReactToSound orig, DaddyGraphics.Eye self, NoiseTracker.TheorizedSource newSound)
@@ -140,7 +140,7 @@ namespace TestMod
 			orig(self, newSound);
 			// This plays on every sound reaction, at a random pitch from 0.7 to 0.9, attached to
 			// the creature's first chunk.
-			if (remixplus.RemixPlusOption.DLLBlinkSound.Value) { self.owner.daddy.room.PlaySound(SoundID.Vulture_Grub_Red_Blink, self.owner.daddy.firstChunk, false, 1.5f, (float)(0.699999988079071 + r.NextDouble() * 0.20000000298023224)); }
+			if (remixplus.RemixPlusOption.DLLBlinkSound.Value) { self.owner.daddy.room.PlaySound(SoundID.Vulture_Grub_Red_Blink, self.owner.daddy.firstChunk, false, 1.5f, (float)(0.7f + r.NextDouble() * 0.2f)); }
 		}
 	}
 }
