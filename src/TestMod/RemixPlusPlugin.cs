@@ -11,7 +11,7 @@ namespace TestMod
 	[BepInPlugin("624c3c0c-5da7-4c99-b8bc-76a2016ec20c", "remixplus", "0.1.0")]
 	class RemixPlusPlugin : BaseUnityPlugin
 	{
-		System.Random r = new();
+		System.Random random = new();
 		List<AbstractPhysicalObject> deleteDuringWin = new();
 
 		public void OnEnable()
@@ -83,8 +83,8 @@ namespace TestMod
 		{
 			// Every lantern spawned by this add-on is marked for deletion on a win, so the
 			// lanterns are not carried through the cycle end.
-			foreach (AbstractPhysicalObject i in deleteDuringWin)
-			{ i.slatedForDeletion = true; }
+			foreach (AbstractPhysicalObject lantern in deleteDuringWin)
+			{ lantern.slatedForDeletion = true; }
 			deleteDuringWin.Clear();
 			orig(self, malnourished);
 		}
@@ -96,9 +96,9 @@ namespace TestMod
 			// created inside a shelter.
 			if ((self.room.abstractRoom.shelter || self.slugcatStats.name != SlugcatStats.Name.Red) && remixplus.RemixPlusOption.DarknessHelp.Value == "lantern" && world.game.IsStorySession)
 			{
-				AbstractPhysicalObject a = new AbstractPhysicalObject(world, AbstractPhysicalObject.AbstractObjectType.Lantern, null, self.abstractCreature.pos, world.game.GetNewID());
-				a.RealizeInRoom();
-				deleteDuringWin.Add(a);
+				AbstractPhysicalObject lantern = new AbstractPhysicalObject(world, AbstractPhysicalObject.AbstractObjectType.Lantern, null, self.abstractCreature.pos, world.game.GetNewID());
+				lantern.RealizeInRoom();
+				deleteDuringWin.Add(lantern);
 			}
 			// Unlike the lantern, the glow is set in every session type.
 			if (remixplus.RemixPlusOption.DarknessHelp.Value == "neuron") { self.glowing = true; }
@@ -132,7 +132,7 @@ namespace TestMod
 			// example, radius 9.5 gives about 6.9%. The sound also needs a clear line toward the
 			// noise and a zero bubble wait.
 			if (remixplus.RemixPlusOption.DLLBlinkSound.Value && self.bubblesWait < 1 && Random.value < Custom.LerpMap(self.rad, 3f, 16f, 0.0125f, 0.125f) && self.owner.room.VisualContact(self.pos + Custom.DirVec(self.pos, noisePos) * 20f, self.pos + Custom.DirVec(self.pos, noisePos) * 120f))
-			{ self.owner.room.PlaySound(SoundID.Vulture_Grub_Green_Blink, self.pos, 1.2f, (float)(0.75 + r.NextDouble() * 0.4f)); }
+			{ self.owner.room.PlaySound(SoundID.Vulture_Grub_Green_Blink, self.pos, 1.2f, (float)(0.75 + random.NextDouble() * 0.4f)); }
 		}
 
 		private void Eye_ReactToSound(On.DaddyGraphics.Eye.orig_ReactToSound orig, DaddyGraphics.Eye self, NoiseTracker.TheorizedSource newSound)
@@ -140,7 +140,7 @@ namespace TestMod
 			orig(self, newSound);
 			// This plays on every sound reaction, at a random pitch from 0.7 to 0.9, attached to
 			// the creature's first chunk.
-			if (remixplus.RemixPlusOption.DLLBlinkSound.Value) { self.owner.daddy.room.PlaySound(SoundID.Vulture_Grub_Red_Blink, self.owner.daddy.firstChunk, false, 1.5f, (float)(0.7f + r.NextDouble() * 0.2f)); }
+			if (remixplus.RemixPlusOption.DLLBlinkSound.Value) { self.owner.daddy.room.PlaySound(SoundID.Vulture_Grub_Red_Blink, self.owner.daddy.firstChunk, false, 1.5f, (float)(0.7f + random.NextDouble() * 0.2f)); }
 		}
 	}
 }
